@@ -147,6 +147,7 @@ public class EnemyScript : MonoBehaviour
 
     void Update()
     {
+        FollowPlayer();
         if (detected)
         {
             Attack();
