@@ -148,7 +148,8 @@ public class EnemyScript : MonoBehaviour
     void Update()
     {
         FollowPlayer();
-        if (detected)
+        // The 4 second wait also runs after the player's contact has cleared detected while can_attack is off.
+        if (detected || !can_attack)
         {
             Attack();
         }
