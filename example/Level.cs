@@ -8,7 +8,7 @@ using UnityEngine.UI;
 // each field set as the Inspector would. Floors have their top at y = 0; README says where each thing stands.
 public class Level
 {
-    public readonly GameObject player, sane_form, crazy_form, weapon, pill, checkpoint, enemy, lever, platform, door_block,
+    public readonly GameObject player, sane_form, crazy_form, weapon, pill, enemy, lever, platform, door_block,
         saw, main_camera, boundary, life_bar, mind_bar, finish, end_screen, sane_thing, crazy_thing;
 
     public Level(float aspect = 16f / 9)
@@ -19,7 +19,7 @@ public class Level
         Box("Pit", "Floor Damage", -20, -4.5f, 22, 1);
         Box("Block", "Damage", -6, 0.5f, 1, 1);
         pill = Box("Pill", "Pill", -3, 0.5f, 1, 1, true);
-        checkpoint = Box("Checkpoint", "Checkpoint", 2, 0.5f, 1, 2, true);
+        Box("Checkpoint", "Checkpoint", 2, 0.5f, 1, 2, true);
         saw = Box("Saw", "Damage", 13.5f, 6, 1, 1);
         saw.AddComponent<SawRotation>();
         sane_thing = new GameObject("Sane sign") { tag = "Sane" };

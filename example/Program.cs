@@ -29,6 +29,7 @@ string Report()
     var psycho = level.crazy_form.GetComponent<Animator>();
     var enemy = level.enemy.GetComponent<EnemyScript>();
     var saw = level.saw.transform.rotation;
+    var box = level.main_camera.GetComponent<BoxCollider2D>().size;
     var flags = "";
     foreach (var (animator, name) in new[] { (anim, "Move"), (anim, "Jump"), (anim, "Death"), (psycho, "Movment_Psycho"),
         (psycho, "Jump_Psycho"), (psycho, "Death_Psycho"), (psycho, "First_Attack") })
@@ -40,7 +41,7 @@ string Report()
          animator{(flags == "" ? " -" : flags)}
 enemy    life {Level.Field(enemy, "life_").GetValue(enemy)} active {level.enemy.activeInHierarchy} {level.enemy.transform.position} walking {enemy.move_}
 lever    turn_on {level.lever.GetComponent<Animator>().GetBool("turn_on")} platform shown {level.platform.activeInHierarchy} {level.platform.transform.position} door shown {level.door_block.activeInHierarchy}
-camera   {level.main_camera.transform.position} box {level.main_camera.GetComponent<BoxCollider2D>().size.x} x {level.main_camera.GetComponent<BoxCollider2D>().size.y} Boundary active {level.boundary.activeInHierarchy}
+camera   {level.main_camera.transform.position} box {box.x} x {box.y} Boundary active {level.boundary.activeInHierarchy}
 bars     life {level.life_bar.GetComponent<Image>().fillAmount:0.###} mind {level.mind_bar.GetComponent<Image>().fillAmount:0.###}
 weapon   {level.weapon.transform.position}  saw {(720 + 2 * Math.Atan2(saw.z, saw.w) * 180 / Math.PI) % 360:0.##} deg  end {level.finish.GetComponent<FinalScript>().end} end screen {level.end_screen.activeInHierarchy} timeScale {Time.timeScale}");
 }
