@@ -64,14 +64,14 @@ public class PlayerJump : MonoBehaviour
 
         if (Input.GetKeyUp(KeyCode.Space))
         {
-            // Releasing space, or holding past buttonTime, pushes the body down every frame until
-            // the next jump.
+            // Releasing space, or holding past buttonTime, pushes the body down by 20 a second until
+            // the next jump, however many frames a physics step holds.
             jump_cancel = true;
         }
 
         if (jump_cancel && Time.timeScale >= 1)
         {
-            rb.AddForce(Vector3.down * 20f);
+            rb.AddForce(Vector3.down * 20f * Time.deltaTime, ForceMode.Impulse);
         }
 
         if (jumping)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: physics on axis-aligned boxes (rotation turns no collider), with gravity,
-// forces, push-out from solid colliders, contact messages and the queries that src/ calls. The queries see
+// impulses, push-out from solid colliders, contact messages and the queries that src/ calls. The queries see
 // solid colliders only; triggers take part in contacts alone.
 using System;
 using System.Collections.Generic;
@@ -35,21 +35,21 @@ namespace UnityEngine
         public Bounds bounds => Collider.Box(transform, new Vector3(size.x, size.y, 0));
     }
 
-    public enum ForceMode { Force, VelocityChange }
+    public enum ForceMode { Impulse, VelocityChange }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public bool useGravity = true;
-        internal Vector3 force;
+        internal Vector3 impulse;
 
-        // A force waits for the next physics step; a velocity change applies at once. Mass is 1.
-        public void AddForce(Vector3 value, ForceMode mode = ForceMode.Force)
+        // An impulse waits for the next physics step; a velocity change applies at once. Mass is 1.
+        public void AddForce(Vector3 value, ForceMode mode)
         {
             if (mode == ForceMode.VelocityChange)
                 velocity += value;
             else
-                force += value;
+                impulse += value;
         }
     }
 
@@ -139,8 +139,8 @@ namespace UnityEngine
             {
                 if (rb.useGravity)
                     rb.velocity += gravity * dt;
-                rb.velocity += rb.force * dt;
-                rb.force = new Vector3();
+                rb.velocity += rb.impulse;
+                rb.impulse = new Vector3();
                 rb.transform.position += rb.velocity * dt;
             }
 
