@@ -8,14 +8,15 @@ public class LeverScript : MonoBehaviour
     
 
     /// <summary>
-    /// E counts only on the frame it is pressed while the player is inside the trigger. This script
-    /// only ever sets is_active to true.
+    /// E counts while it is held and the player is inside the trigger: these callbacks run with the
+    /// physics steps, which can miss the one frame that a key is down on. This script only ever sets
+    /// is_active to true.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
         if(other.gameObject.CompareTag("Player"))
         {
-            if(Input.GetKeyDown(KeyCode.E))
+            if(Input.GetKey(KeyCode.E))
             {
                 // target must carry LeverInteract.
                 target.GetComponent<LeverInteract>().is_active = true;
@@ -28,7 +29,7 @@ public class LeverScript : MonoBehaviour
     {
         if(other.gameObject.CompareTag("Player"))
         {
-            if(Input.GetKeyDown(KeyCode.E))
+            if(Input.GetKey(KeyCode.E))
             {
                 target.GetComponent<LeverInteract>().is_active = true;
                 animator.SetBool("turn_on", true);
