@@ -15,7 +15,6 @@ public class PlayerJump : MonoBehaviour
     bool jump_cancel;
 
     float maxDistance = 0.5f;
-    RaycastHit hit_;
     public LayerMask mask_;
     RaycastHit hit;
 
