@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // Plays the example level from standard input, a command a line (see Level.Play), and prints after each
-// command what the jobs change.
+// command the state of the level.
 var level = new Level(args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 16f / 9);
 string line;
 while ((line = Console.ReadLine()) != null)

@@ -6,8 +6,8 @@ using Xunit;
 // The engine stand-in holds one scene at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test plays the example's level from keys and frames, one job of shared/JOBS.md or a rule it rests on.
-public class JobTests
+// Each test plays the example's level from keys and frames: one thing the game does, or a rule it rests on.
+public class LevelTests
 {
     // From the start: to the lever and pull it, wait at the gap for the platform, ride it across to Floor B.
     static readonly string[] ToFloorB = { "D 31", "E 1", "D 20", "- 180", "D 12", "- 88", "D 15" };
